@@ -1,0 +1,27 @@
+using SDK.Common;
+
+namespace SDK.Api
+{
+	/// <summary>
+	/// Thin wrapper that forwards every call to the client chosen by SDKClientFactory.
+	/// </summary>
+	public class SDKControl
+	{
+		private SDKClient client;
+
+		public SDKControl ()
+		{
+			client = SDKClientFactory.GetISDKClient ();
+		}
+
+		public void startSDK(string app_id)
+		{
+			client.startSDK (app_id);
+		}
+
+		public void showTest(string str)
+		{
+			client.showTest (str);
+		}
+	}
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+
+namespace SDK.Common
+{
+	/// <summary>
+	/// Logging-only SDKClient; startSDK and showTest have no other effect.
+	/// </summary>
+	class DummyClient : SDKClient
+	{
+		public DummyClient ()
+		{
+			Debug.Log ("Created DummyClient");
+		}
+
+		public void startSDK(string app_id)
+		{
+			Debug.Log ("Dummy start SDK");
+		}
+
+		public void showTest(string str)
+		{
+			Debug.Log ("Dummy " + str);
+		}
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+namespace SDK.Common
+{
+    interface IAdListener
+    {
+        void onLoaded(string param);
+        void onError(string param);
+        void onDismissed(string param);
+    }
+}
