@@ -86,10 +86,10 @@ public class GameTests
 		PlayerPrefs.SetInt ("sound", 0);
 		Play ("startGame", "click initGame.switchSound");
 		Assert.Equal (123, PlayerPrefs.GetInt ("sound"));
-		Assert.Equal ("soundOff", Named ("soundButton").GetComponent<Image> ().sprite.name);
+		Assert.Equal ("soundOff", Icon ("soundButton").name);
 		Play (null, "click initGame.switchSound");
 		Assert.Equal (0, PlayerPrefs.GetInt ("sound"));
-		Assert.Equal ("soundOn", Named ("soundButton").GetComponent<Image> ().sprite.name);
+		Assert.Equal ("soundOn", Icon ("soundButton").name);
 		Play (null, "click selectPlayer.VaoGame", "key Escape", "key Escape");
 		Assert.True (Engine.quit);
 		Assert.Equal (1, Count (output.ToString (), "ad kit started: app id gunblood"));
