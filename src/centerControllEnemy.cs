@@ -68,8 +68,8 @@ public class centerControllEnemy : MonoBehaviour {
 		switch (_atPos) {
 		case pos.atLeg:
 			// Each early leg hit adds 3 to _stt, so change is set to 2 then 5; from the third hit
-			// HitNamSap or DieNamSap plays.
-			if(_stt > 5){
+			// HitNamSap plays, and DieNamSap once HP is gone.
+			if(_stt > 5 || _myHP <= 0){
 				if(_myHP > 0){
 					_myAnim.Play("HitNamSap");
 				} else {
@@ -83,8 +83,8 @@ public class centerControllEnemy : MonoBehaviour {
 			}
 			break;
 		case pos.atBody:
-			// Body hits set change to 1 and 2; from the third hit HitNamNgua or DieNamNgua plays.
-			if(_stt > 2){
+			// Body hits set change to 1 and 2; from the third hit HitNamNgua plays; DieNamNgua once HP is gone.
+			if(_stt > 2 || _myHP <= 0f){
 				if(_myHP > 0f){
 					_myAnim.Play("HitNamNgua");
 				} else {

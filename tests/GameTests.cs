@@ -306,6 +306,15 @@ public class GameTests
 		player.receDame (30);
 		Assert.Equal ("DieNamNgua", animator.state);
 		Assert.True (Named ("enemyWin").activeSelf);
+		// A hit that takes all HP kills at once, before the steps run out.
+		Play ("GamePlay");
+		Cowboy (11).GetComponent<centerControllEnemy> ().atPos = pos.atLeg;
+		Cowboy (11).GetComponent<centerControllEnemy> ().receDame (100);
+		Assert.Equal ("DieNamSap", Cowboy (11).GetComponent<Animator> ().state);
+		Cowboy (8).GetComponent<centerControllEnemy> ().atPos = pos.atBody;
+		Cowboy (8).GetComponent<centerControllEnemy> ().receDame (100);
+		Assert.Equal ("DieNamNgua", Cowboy (8).GetComponent<Animator> ().state);
+		Assert.True (Named ("playerWin").activeSelf && Named ("enemyWin").activeSelf);
 	}
 
 	[Fact]
