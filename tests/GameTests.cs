@@ -308,12 +308,14 @@ public class GameTests
 		Assert.True (Named ("enemyWin").activeSelf);
 		// A hit that takes all HP kills at once, before the steps run out.
 		Play ("GamePlay");
-		Cowboy (11).GetComponent<centerControllEnemy> ().atPos = pos.atLeg;
-		Cowboy (11).GetComponent<centerControllEnemy> ().receDame (100);
-		Assert.Equal ("DieNamSap", Cowboy (11).GetComponent<Animator> ().state);
-		Cowboy (8).GetComponent<centerControllEnemy> ().atPos = pos.atBody;
-		Cowboy (8).GetComponent<centerControllEnemy> ().receDame (100);
-		Assert.Equal ("DieNamNgua", Cowboy (8).GetComponent<Animator> ().state);
+		enemy = Cowboy (11).GetComponent<centerControllEnemy> ();
+		enemy.atPos = pos.atLeg;
+		enemy.receDame (100);
+		Assert.Equal ("DieNamSap", enemy.GetComponent<Animator> ().state);
+		player = Cowboy (8).GetComponent<centerControllEnemy> ();
+		player.atPos = pos.atBody;
+		player.receDame (100);
+		Assert.Equal ("DieNamNgua", player.GetComponent<Animator> ().state);
 		Assert.True (Named ("playerWin").activeSelf && Named ("enemyWin").activeSelf);
 	}
 
