@@ -14,7 +14,7 @@ namespace SDK.Android
 		public AndroidInterstitialAdClient (IAdListener listener)
 		{
 			this.listener = listener;
-			AndroidJavaClass playerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+			AndroidJavaClass playerClass = new AndroidJavaClass(Utils.UnityActivityClassName);
 			// The current Unity activity is captured once here and passed with every load and show
 			// call.
 			activity = playerClass.GetStatic<AndroidJavaObject>("currentActivity");

@@ -11,10 +11,9 @@ namespace SDK.Android
 
 		public AndroidSDKClient ()
 		{
-			AndroidJavaClass playerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+			AndroidJavaClass playerClass = new AndroidJavaClass(Utils.UnityActivityClassName);
 			activity = playerClass.GetStatic<AndroidJavaObject>("currentActivity");
-			// Same class as Utils.ActionClassName, written here as a literal.
-			action = new AndroidJavaClass("com.unity.game.Start");
+			action = new AndroidJavaClass(Utils.ActionClassName);
 		}
 
 		public void startSDK(string app_id)
